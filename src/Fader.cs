@@ -1,0 +1,54 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Fader : MonoBehaviour
+{
+	public bool isCleared;
+
+	private bool busy;
+	
+	public void Awake()
+	{
+		// Covers the whole screen in black before the first frame, so the scene starts hidden.
+		guiTexture.pixelInset = new Rect(0,0,Screen.width,Screen.height);
+		guiTexture.color = Color.black;
+	}
+	
+	public void Start() 
+	{
+		isCleared = false;
+
+		busy = false;
+		fadeIn();
+		}
+
+	public void fadeIn()
+	{
+		if (busy) {
+						return;
+				}
+				busy = true;
+		// The loop runs within a single call, so the fade ends before anything is drawn, and it
+		// stops at 0.05 alpha, not zero.
+		while (guiTexture.color.a > 0.05f)
+			guiTexture.color = Color.Lerp(guiTexture.color, Color.clear, 1.5f * Time.deltaTime);
+		busy = false;
+		isCleared = true;
+		}
+
+	public void fadeOut()
+	{
+		if (busy) {
+						return;
+				}
+				busy = true;	
+				while (guiTexture.color.a < 0.95f)
+			guiTexture.color = Color.Lerp(guiTexture.color, Color.black, 1.5f * Time.deltaTime);
+		busy = false;
+		isCleared = false;
+	}
+
+	public void Update() 
+	{
+	}
+}
