@@ -1,0 +1,18 @@
+// Starts the first scene, or the one named as the argument, and plays it from the commands read
+// on standard input.
+using System;
+
+public static class Program
+{
+	public static int Main (string[] args)
+	{
+		string scene = args.Length > 0 ? string.Join (" ", args) : Scenes.First;
+		if (!Host.Begin (scene))
+			return 1;
+		Console.WriteLine ("scene " + scene + " started; commands: wait, press, hold, tap, click, touch, stay, leave, send, signin fail, show, inspect, prefs");
+		string line;
+		while ((line = Console.ReadLine ()) != null)
+			Host.Run (line);
+		return 0;
+	}
+}
