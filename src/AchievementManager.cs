@@ -204,7 +204,7 @@ public class AchievementManager : MonoBehaviour
 			unlockLevelAchievement(3, 2);
 		if (PlayerPrefs.GetInt("FourthLevelNormal", 0) == 1)
 			unlockLevelAchievement(4, 1);
-		if (PlayerPrefs.GetInt("FourtLevelPerfect", 0) == 1)
+		if (PlayerPrefs.GetInt("FourthLevelPerfect", 0) == 1)
 			unlockLevelAchievement(4, 2);
 		
 		updateJumpsAchievement();

@@ -106,6 +106,7 @@ public class GlobalLevelSettings : MonoBehaviour{
 		lastDeath = 0;
 		lastTime = 0;
 		lastJumps = 0;
+		normalColor = RenderSettings.ambientLight;
 		print((((getStringNumber(level) + "Level") + getStringMode(mode)) + "Percent"));
 		// The key is read with the mode in effect before the debug switch below. Level 2 in mode 3
 		// gives "SecondLevelInsanePercent".

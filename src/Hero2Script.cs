@@ -72,6 +72,7 @@ public class Hero2Script : MonoBehaviour {
 		gravity = 0;
 		landed = true;
 		reversedTime = false;
+		GlobalLevelSettings.running = true;
 		if (instantWin) {
 			GlobalLevelSettings.running = false;
 			end = true;

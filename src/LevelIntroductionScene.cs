@@ -24,6 +24,7 @@ public class LevelIntroductionScene : MonoBehaviour
     
     public virtual IEnumerator Start()
     {
+        StartCoroutine(fadeGUI());
         yield return new WaitForSeconds(2);
         GameObject hero = GameObject.Find("Hero");
         // The hero's position in the scene is the walk target; it is read before moving the hero

@@ -95,6 +95,41 @@ public class TitleScene : MonoBehaviour
 	}
 
 	/// <summary>
+	/// In the level picker the arrows are animated, and a touch that begins on the side of a shown
+	/// arrow picks the next or the previous level.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (menu != 1)
+		{
+			return;
+		}
+		updateCursorAnimation(10);
+		if (busy || Input.touchCount != 1 || Input.touches[0].phase != TouchPhase.Began)
+		{
+			return;
+		}
+		int move = 0;
+		if (dxArrow && touchAreaDx.Contains(Input.touches[0].position))
+		{
+			move = 1;
+		}
+		else if (sxArrow && touchAreaSx.Contains(Input.touches[0].position))
+		{
+			move = -1;
+		}
+		if (move == 0)
+		{
+			return;
+		}
+		selectedLevel += move;
+		// The opposite levelMove keeps the old number on the label while it fades out.
+		StartCoroutine_Auto(fadeOutThenIn(10, -move, 0));
+		StartCoroutine_Auto(moveToLevels(selectedLevel, true));
+		playCursor();
+	}
+
+	/// <summary>
 	/// indexCursor indexes animatedCursor by truncation, so the array needs at least 11 entries for
 	/// values up to 10.
 	/// </summary>
