@@ -201,10 +201,10 @@ public static class Scenes
 	{
 		Tower ();
 		Feature ("Floor", "Untagged", 0, false);
-		GameObject hero = Make ("Hero", 0, 1, 0);
-		hero.AddComponent<CharacterController> ();
+		GameObject hero = Make ("Hero", 0, 1, 10);
+		hero.AddComponent<CharacterController> ().isGrounded = true;
 		hero.AddComponent<JumpHero> ();
-		Camera ("Camera", 0, 5, -10, false).gameObject.AddComponent<WatchingCamera> ();
+		Camera ("Camera", 0, 2, 0, false).gameObject.AddComponent<WatchingCamera> ();
 		Make ("Axis").AddComponent<BiAsse> ();
 		GameObject door = Make ("Door", 0, 0, 5);
 		door.AddComponent<Animation> ().clips ["Open"] = new AnimationState { length = 1 };

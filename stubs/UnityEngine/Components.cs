@@ -48,16 +48,21 @@ namespace UnityEngine
 		public bool isTrigger;
 	}
 
-	/// <summary>Moves its object on Move; grounded after a contact from below until it moves up.</summary>
+	/// <summary>
+	/// Moves its object on Move; grounded after a contact from below until it moves up, and the
+	/// floor it stands on stops it going down.
+	/// </summary>
 	public class CharacterController : Collider
 	{
 		public bool isGrounded;
 
 		public void Move (Vector3 motion)
 		{
-			transform.position += motion;
 			if (motion.y > 0)
 				isGrounded = false;
+			else if (isGrounded)
+				motion.y = 0;
+			transform.position += motion;
 		}
 	}
 

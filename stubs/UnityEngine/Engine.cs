@@ -135,12 +135,15 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>As SendMessage: calls the method on every enabled script of the object; returns how many had it.</summary>
+		/// <summary>
+		/// As SendMessage: calls the method on every enabled script of the object, inactive or not;
+		/// returns how many had it.
+		/// </summary>
 		public static int Send (GameObject o, string method, params object[] args)
 		{
 			int count = 0;
 			foreach (Component c in o.GetComponents ())
-				if (c is MonoBehaviour && Runs ((MonoBehaviour)c) && Call (c, method, args))
+				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && Call (c, method, args))
 					count++;
 			return count;
 		}
@@ -154,8 +157,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in new[] { a, b }) {
 				Collider c = o.GetComponent<Collider> ();
-				if (!c || !c.enabled)
-					return o.name + " has no enabled collider";
+				if (!o.activeInHierarchy || !c || !c.enabled)
+					return o.name + " is inactive or has no enabled collider";
 			}
 			bool trigger = a.GetComponent<Collider> ().isTrigger || b.GetComponent<Collider> ().isTrigger;
 			string phase = kind == "touch" ? "Enter" : kind == "stay" ? "Stay" : "Exit";
