@@ -15,6 +15,8 @@ public static class Host
 	public static bool Begin (string scene)
 	{
 		Scenes.Register ();
+		Screen.width = 1280;
+		Screen.height = 720;
 		PlayerPrefs.DeleteAll ();
 		Social.localUser = new LocalUser ();
 		Social.progress.Clear ();

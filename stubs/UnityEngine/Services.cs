@@ -14,10 +14,11 @@ namespace UnityEngine
 		public static float time;
 	}
 
+	/// <summary>Set by the host before it builds a scene.</summary>
 	public static class Screen
 	{
-		public static int width = 1280;
-		public static int height = 720;
+		public static int width;
+		public static int height;
 	}
 
 	public static class Application
