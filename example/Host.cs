@@ -95,7 +95,7 @@ public static class Host
 				Console.WriteLine ("unknown command: " + words [0]);
 				break;
 			}
-		} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) {
+		} catch (Exception e) {
 			Console.WriteLine ("cannot run '" + line + "': " + e.Message);
 		}
 	}

@@ -261,7 +261,8 @@ public class JobTests
 		Play.Run ("wait 1");
 		SmoothLookAt look = Play.Script<SmoothLookAt> ("camera1");
 		Vector3 toHero = (Play.At ("Hero") - Play.At ("camera1")).normalized;
-		Assert.True (Vector3.Dot (look.transform.rotation * Vector3.forward, toHero) > 0.9f);
+		Vector3 forward = look.transform.rotation * Vector3.forward;
+		Assert.True (forward.x * toHero.x + forward.y * toHero.y + forward.z * toHero.z > 0.9f);
 		look.mirroring = true;
 		Play.Run ("wait 0.1");
 		Assert.Equal (-1, look.camera.projectionMatrix [1, 1]);
@@ -280,7 +281,7 @@ public class JobTests
 	{
 		Play.Begin ("Tower Scene4");
 		Play.Run ("hold left 1", "hold up 1", "press space", "wait 0.2");
-		Assert.Equal (350, Play.Find ("Axis").transform.eulerAngles.y, 0);
+		Assert.Equal (350, Play.Find ("Axis").transform.rotation.eulerAngles.y, 0);
 		Assert.Equal (10, Play.Script<Rigidbody> ("PlayerBall").velocity.z, 0);
 		Assert.True (Play.At ("Hero").y > 1);
 		Assert.Equal (WrapMode.PingPong, Play.Find ("Door").animation.wrapMode);
@@ -297,7 +298,7 @@ public class JobTests
 		Assert.Equal (3, Play.At ("Pillar").x);
 		Assert.True (Play.At ("Pillar").y > 3);
 		Assert.Equal (WrapMode.Loop, Play.Find ("Gear").animation ["Spin"].wrapMode);
-		Assert.True (Play.Find ("Windmill").transform.eulerAngles.y > 100);
+		Assert.True (Play.Find ("Windmill").transform.rotation.eulerAngles.y > 100);
 		Assert.True (Play.Script<Fader> ("Fader").isCleared);
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		None = 0,
 		FreezePositionX = 2,
-		FreezePositionY = 4,
 		FreezePositionZ = 8,
 		FreezeRotation = 112
 	}
@@ -186,7 +185,6 @@ namespace UnityEngine
 	public enum WrapMode
 	{
 		Default = 0,
-		Once = 1,
 		Loop = 2,
 		PingPong = 4
 	}

@@ -36,8 +36,6 @@ namespace UnityEngine
 				c.destroyed = true;
 			}
 		}
-
-		public override string ToString () { return name; }
 	}
 
 	public class GameObject : Object
@@ -239,8 +237,6 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse (parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
-
 		/// <summary>Moves along the object's own axes.</summary>
 		public void Translate (Vector3 translation) { position += rotation * translation; }
 
@@ -256,8 +252,6 @@ namespace UnityEngine
 		public Transform Find (string name) { return children.Find (c => c.name == name); }
 
 		public Transform GetChild (int index) { return children [index]; }
-
-		public int childCount { get { return children.Count; } }
 
 		internal override Component Clone () { throw new InvalidOperationException ("a Transform is not copied alone"); }
 	}

@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		/// <summary>The host's scene builders, by scene name.</summary>
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
-		public static int frame;
+		internal static int frame;
 		internal static string pendingLevel;
 
 		/// <summary>Unloads every object and routine, then builds the named scene.</summary>
@@ -92,7 +92,7 @@ namespace UnityEngine
 					Call (b, method);
 		}
 
-		/// <summary>Bodies move by their velocity, except along frozen axes; there is no gravity.</summary>
+		/// <summary>Bodies move by their velocity, except along frozen axes x and z; there is no gravity.</summary>
 		static void Move (GameObject o)
 		{
 			Rigidbody body = o.GetComponent<Rigidbody> ();
@@ -100,8 +100,6 @@ namespace UnityEngine
 				Vector3 v = body.velocity;
 				if ((body.constraints & RigidbodyConstraints.FreezePositionX) != 0)
 					v.x = 0;
-				if ((body.constraints & RigidbodyConstraints.FreezePositionY) != 0)
-					v.y = 0;
 				if ((body.constraints & RigidbodyConstraints.FreezePositionZ) != 0)
 					v.z = 0;
 				o.transform.position += v * Time.deltaTime;
