@@ -75,9 +75,8 @@ public class TitleScene : MonoBehaviour
 			StartCoroutine_Auto(moveToLevels(GlobalLevelSettings.level, false));
 			StartCoroutine_Auto(guiTransition(1, false));
 			StartCoroutine_Auto(fadeScreen(1, false, true, 1));
-			// Arrow flags use the range 1 to 5 here, while fadeOutThenIn uses 1 to 4.
 			sxArrow = !(selectedLevel == 1);
-			dxArrow = !(selectedLevel == 5);
+			dxArrow = !(selectedLevel == 4);
 		}
 		else
 		{

@@ -80,11 +80,14 @@ public class JobTests
 	[Fact]
 	public void Quitting_a_level_opens_the_picker_on_that_level ()
 	{
-		Play.Begin ("Level3");
+		Play.Begin ("Level4");
 		Play.Run ("wait 0.2", "touch Hero Dangerous", "click Quit", "click Yes", "wait 1.5");
 		Assert.Equal ("Title", Application.loadedLevelName);
-		Assert.True (Play.Drawn ("button: Level 3"));
+		Assert.True (Play.Drawn ("button: Level 4"));
 		Assert.True (Play.Drawn ("Normal Mode"));
+		Play.Run ("tap 100 360", "wait 1.5");
+		Assert.True (Play.Drawn ("button: Level 4"));
+		Assert.False (Play.Drawn ("Level 5"));
 	}
 
 	[Fact]
