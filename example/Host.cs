@@ -11,13 +11,15 @@ public static class Host
 {
 	public const float Step = 1 / 60f;
 
-	/// <summary>A fresh start of the game on the named scene.</summary>
-	public static bool Begin (string scene)
+	/// <summary>A launch of the game on the named scene, with the PlayerPrefs saved in the file if one is named, else none.</summary>
+	public static bool Begin (string scene, string prefsFile = null)
 	{
 		Scenes.Register ();
 		Screen.width = 1280;
 		Screen.height = 720;
 		PlayerPrefs.DeleteAll ();
+		if (prefsFile != null)
+			PlayerPrefs.Load (prefsFile);
 		Social.localUser = new LocalUser ();
 		Social.progress.Clear ();
 		Time.timeScale = 1;
@@ -77,7 +79,7 @@ public static class Host
 				Social.refuseNextSignIn = true;
 				break;
 			case "show":
-				Console.WriteLine ("scene " + Application.loadedLevelName + ", " + Time.time.ToString ("0.00") + " s, time scale " + Time.timeScale);
+				Console.WriteLine ("scene " + Application.loadedLevelName + ", " + Time.time.ToString ("0.00") + " s, time scale " + Time.timeScale + ", ambient light " + RenderSettings.ambientLight);
 				foreach (string item in GUI.drawn)
 					Console.WriteLine ("  " + item.Replace ("\n", " / "));
 				foreach (string clip in AudioSource.clipsPlayed)

@@ -1,8 +1,11 @@
-// Stand-in for Unity's player services (Time, Screen, Application, PlayerPrefs in memory, Random,
+// Stand-in for Unity's player services (Time, Screen, Application, PlayerPrefs kept in a file, Random,
 // Debug, Input fed by the host) and for Social, the sign-in and achievements service, which is
 // not rebuilt: it signs in a local player unless the host made it refuse.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -41,6 +44,21 @@ namespace UnityEngine
 		public static float GetFloat (string key, float defaultValue) { return values.GetValueOrDefault (key) is float ? (float)values [key] : defaultValue; }
 		public static void SetFloat (string key, float value) { values [key] = value; }
 		public static void DeleteAll () { values.Clear (); }
+
+		/// <summary>As the player reads them at launch: one "key, int or float, value" line each, tab-separated; no file is a first launch.</summary>
+		public static void Load (string path)
+		{
+			if (!File.Exists (path))
+				return;
+			foreach (string[] line in File.ReadAllLines (path).Select (l => l.Split ('\t')))
+				values [line [0]] = line [1] == "float" ? (object)float.Parse (line [2], CultureInfo.InvariantCulture) : int.Parse (line [2], CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>As the player writes them on quit.</summary>
+		public static void Save (string path)
+		{
+			File.WriteAllLines (path, values.Select (p => p.Key + (p.Value is float ? "\tfloat\t" : "\tint\t") + ((IFormattable)p.Value).ToString (null, CultureInfo.InvariantCulture)));
+		}
 	}
 
 	public static class Random
