@@ -56,14 +56,16 @@ public class CurtainCall : MonoBehaviour
 
 	/// <summary>
 	/// Waits until the local user has an id, so the fade and the Title load happen only after
-	/// sign-in.
+	/// sign-in. A failed sign-in ends the wait; choosing No starts a new one.
 	/// </summary>
 	public IEnumerator waitForGoogle ()
 	{
 		yield return new WaitForSeconds (0.2f);
 		Social.Active.localUser.Authenticate (authentication);
-		while (string.IsNullOrEmpty(Social.localUser.id))
+		while (string.IsNullOrEmpty(Social.localUser.id) && !googleAuthenticatedFailed)
 						yield return null;
+		if (googleAuthenticatedFailed)
+			yield break;
 		print(Social.localUser.id);
 		StartCoroutine (fadeOut (1));
 		StartCoroutine (waitAndLoad (1f, "Title"));

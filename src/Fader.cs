@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 [System.Serializable]
 public class Fader : MonoBehaviour
@@ -19,31 +20,35 @@ public class Fader : MonoBehaviour
 		isCleared = false;
 
 		busy = false;
-		fadeIn();
+		StartCoroutine(fadeIn());
 		}
 
-	public void fadeIn()
+	public IEnumerator fadeIn()
 	{
 		if (busy) {
-						return;
+						yield break;
 				}
 				busy = true;
-		// The loop runs within a single call, so the fade ends before anything is drawn, and it
-		// stops at 0.05 alpha, not zero.
-		while (guiTexture.color.a > 0.05f)
+		// One step a frame, so the fade is seen and a paused game waits in it; it stops at 0.05
+		// alpha, not zero.
+		while (guiTexture.color.a > 0.05f) {
 			guiTexture.color = Color.Lerp(guiTexture.color, Color.clear, 1.5f * Time.deltaTime);
+			yield return null;
+		}
 		busy = false;
 		isCleared = true;
 		}
 
-	public void fadeOut()
+	public IEnumerator fadeOut()
 	{
 		if (busy) {
-						return;
+						yield break;
 				}
 				busy = true;	
-				while (guiTexture.color.a < 0.95f)
+				while (guiTexture.color.a < 0.95f) {
 			guiTexture.color = Color.Lerp(guiTexture.color, Color.black, 1.5f * Time.deltaTime);
+			yield return null;
+		}
 		busy = false;
 		isCleared = false;
 	}

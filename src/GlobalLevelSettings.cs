@@ -107,13 +107,13 @@ public class GlobalLevelSettings : MonoBehaviour{
 		lastTime = 0;
 		lastJumps = 0;
 		normalColor = RenderSettings.ambientLight;
-		print((((getStringNumber(level) + "Level") + getStringMode(mode)) + "Percent"));
-		// The key is read with the mode in effect before the debug switch below. Level 2 in mode 3
-		// gives "SecondLevelInsanePercent".
-		percent = PlayerPrefs.GetInt((((getStringNumber(level) + "Level") + getStringMode(mode)) + "Percent"), 0);
 		if ((CurtainCall.isDebug()) && debugInsaneMode){
 			mode = 3;
 		}
+		print((((getStringNumber(level) + "Level") + getStringMode(mode)) + "Percent"));
+		// The key is read with the mode in effect after the debug switch above, the one Update
+		// saves under. Level 2 in mode 3 gives "SecondLevelInsanePercent".
+		percent = PlayerPrefs.GetInt((((getStringNumber(level) + "Level") + getStringMode(mode)) + "Percent"), 0);
 	}
 	
 	public virtual  void  Update()

@@ -34,7 +34,7 @@ public class HeroScript : MonoBehaviour
         if (death)
         {
             gameObject.rigidbody2D.velocity = new Vector2(0, 0);
-            if (Input.GetKeyDown("space") || Input.touchCount == 1)
+            if (Input.GetKeyDown("space") || (Input.touchCount == 1 && Input.touches[0].phase == TouchPhase.Began))
             {
                 Application.LoadLevel("2d runner tipo");
             }
@@ -46,7 +46,7 @@ public class HeroScript : MonoBehaviour
             distance = (int)(gameObject.transform.localPosition.x - startPosition.x);
             if (jumping > 0)
             {
-                if (Input.GetKeyDown("space") || Input.touchCount == 1)
+                if (Input.GetKeyDown("space") || (Input.touchCount == 1 && Input.touches[0].phase == TouchPhase.Began))
                 {
                     // One jump is allowed; it is restored only by touching a non-dangerous
                     // collider while alive.

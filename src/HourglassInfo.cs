@@ -30,13 +30,13 @@ public class HourglassInfo : MonoBehaviour
         // visibility.
         triggerEnabled = alreadyActive;
         opaque = alreadyActive;
+        busy = false;
         if (!(triggerEnabled))
         {
             // Speed 100 makes the fade end in about one frame, so inactive hourglasses start
             // invisible.
             StartCoroutine(disappear(100));
         }
-        busy = false;
     }
     
     public virtual void Update ()

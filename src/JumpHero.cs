@@ -26,13 +26,14 @@ public class JumpHero : MonoBehaviour
         CharacterController controller = ((CharacterController)this.GetComponent(typeof(CharacterController)));
         if (controller.isGrounded)
         {
+            this.moveDirection.y = 0;
             if (Input.GetButton("Jump"))
             {
                 this.moveDirection.y = this.jumpSpeed;
             }
         }
-        // Gravity accumulates every frame, even while grounded, keeping the controller pressed to
-        // the floor.
+        // Gravity is applied every frame, even while grounded, keeping the controller pressed to the
+        // floor; landing clears the fall speed above.
         this.moveDirection.y -= (this.gravity * Time.deltaTime);
         controller.Move((this.moveDirection * Time.deltaTime));
     }

@@ -13,28 +13,27 @@ public class LockPosition : MonoBehaviour
     public bool lockZ;
     
     /// <summary>
-    /// Stored as int, so locked coordinates are truncated toward zero, e.g. 2.7 locks at 2 and -2.7
-    /// at -2.
+    /// The coordinates at Start, kept as they were placed.
     /// </summary>
-    int lockedX;
+    float lockedX;
     
-    int lockedY;
+    float lockedY;
     
-    int lockedZ;
+    float lockedZ;
     
     public virtual void Start ()
     {
         if (lockX)
         {
-            lockedX = (int)(transform.position.x);
+            lockedX = transform.position.x;
         }
         if (lockY)
         {
-            lockedY = (int)(transform.position.y);
+            lockedY = transform.position.y;
         }
         if (lockZ)
         {
-            lockedZ = (int)(transform.position.z);
+            lockedZ = transform.position.z;
         }
     }
     

@@ -51,8 +51,8 @@ public class PersonalLevelSettings : MonoBehaviour
         }
         // Height of the ground under the hero, so jumping does not inflate progress.
         distance = hero.transform.position.y - ((Hero2Script)(hero.GetComponent(typeof(Hero2Script)))).getDistanceFromFloor();
-        // Example: ground at 27 with totalDistance 50 gives 54.
-        int p = (int)(distance / totalDistance * 100);
+        // Example: ground at 27 with totalDistance 50 gives 50.
+        int p = (int)((distance - 2) / totalDistance * 100);
         // The global percent only rises, so falling back never lowers shown progress; clamped to
         // 0..100.
         if (p > GlobalLevelSettings.percent)

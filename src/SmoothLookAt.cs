@@ -52,9 +52,9 @@ public class SmoothLookAt : MonoBehaviour
             return;
         }
         Quaternion rot = Quaternion.LookRotation((target.position - transform.position));
-        // Slerp with deltaTime*damping turns a fraction of the remaining angle each frame, easing
-        // toward the target.
-        transform.rotation = Quaternion.Slerp(transform.rotation, rot, (Time.deltaTime * damping));
+        // When smooth, Slerp with deltaTime*damping turns a fraction of the remaining angle each
+        // frame, easing toward the target; else the camera looks straight at it.
+        transform.rotation = smooth ? Quaternion.Slerp(transform.rotation, rot, (Time.deltaTime * damping)) : rot;
         // Above yCamera the camera keeps its height, so the top of the level stays in frame.
         if (target.transform.position.y >= GlobalLevelSettings.yCamera)
         {

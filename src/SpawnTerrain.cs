@@ -28,9 +28,8 @@ public class SpawnTerrain : MonoBehaviour
             }
             else
             {
-                // Range with int arguments excludes the maximum, so only 0 or 1 come out and the j
-                // == 2 branch is never taken.
-                temp = UnityEngine.Random.Range(0, 2);
+                // Range with int arguments excludes the maximum, so 3 gives 0, 1 or 2.
+                temp = UnityEngine.Random.Range(0, 3);
             }
             int j = temp;
             if (j == 0)

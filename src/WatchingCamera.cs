@@ -33,10 +33,10 @@ public class WatchingCamera : MonoBehaviour
 
         if (moving)
         {
-            transform.Translate(moveDirection * Time.deltaTime);
+            transform.Translate(moveDirection * Time.deltaTime, Space.World);
 
-            // Translate defaults to local space, so after LookAt the step follows the camera's
-            // tilted axes; pinning x and z to 0 afterwards keeps it on the vertical world axis.
+            // The step is in world space, so it rises straight up whatever LookAt's tilt; pinning x
+            // and z to 0 keeps it on the vertical world axis, the tower's.
             Vector3 position1 = transform.position;
             position1.x = 0;
             transform.position = position1;

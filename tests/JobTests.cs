@@ -230,7 +230,8 @@ public class JobTests
 	{
 		Play.Begin ("2d runner tipo");
 		Play.Run ("wait 1");
-		Assert.Equal (1000, Play.Count ("Cube(Clone)") + Play.Count ("Cube1(Clone)"));
+		Assert.Equal (500, Play.Count ("Cube(Clone)"));
+		Assert.InRange (Play.Count ("Cube1(Clone)"), 501, 999);
 		Assert.Equal (10, Play.At ("Hero").x, 0);
 		Play.Run ("press space", "wait 0.1");
 		float rise = Play.Find ("Hero").rigidbody2D.velocity.y;
@@ -291,14 +292,17 @@ public class JobTests
 		Assert.Equal ("Swing", Play.Find ("Sign").animation.playing);
 
 		Play.Begin ("Level2");
-		Play.Run ("wait 1", "send Crate playDisappearAnimation 2", "send Platform playDisappearAnimation 2", "wait 1");
+		Play.Run ("wait 0.1");
+		Assert.False (Play.Script<Fader> ("Fader").isCleared);
+		Assert.InRange (Play.Script<GUITexture> ("Fader").color.a, 0.5f, 0.99f);
+		Play.Run ("wait 0.9", "send Crate playDisappearAnimation 2", "send Platform playDisappearAnimation 2", "wait 1");
 		Assert.Null (Play.Find ("Crate"));
 		Assert.Null (Play.Find ("Platform"));
 		Play.Run ("wait 1.5", "send Scenery isInvisible", "touch Hero Switch");
 		Assert.NotNull (Play.Find ("Platform"));
 		Assert.Null (Play.Find ("Scenery"));
 		Assert.NotNull (Play.Find ("Secret"));
-		Assert.Equal (3, Play.At ("Pillar").x);
+		Assert.Equal (3.7f, Play.At ("Pillar").x);
 		Assert.True (Play.At ("Pillar").y > 3);
 		Assert.Equal (WrapMode.Loop, Play.Find ("Gear").animation ["Spin"].wrapMode);
 		Assert.True (Play.Find ("Windmill").transform.rotation.eulerAngles.y > 100);

@@ -65,14 +65,14 @@ public class RuleTests
 	{
 		Play.Begin ("Level1");
 		Play.Run ("wait 0.1");
-		Assert.Equal (4, GlobalLevelSettings.percent);
+		Assert.Equal (0, GlobalLevelSettings.percent);
 		Transform hero = Play.Find ("Hero").transform;
 		hero.position = new Vector3 (0, 27, 19);
 		Play.Run ("wait 0.02");
-		Assert.Equal (54, GlobalLevelSettings.percent);
+		Assert.Equal (50, GlobalLevelSettings.percent);
 		hero.position = new Vector3 (0, 10, 19);
 		Play.Run ("wait 0.02");
-		Assert.Equal (54, GlobalLevelSettings.percent);
+		Assert.Equal (50, GlobalLevelSettings.percent);
 		hero.position = new Vector3 (0, 300, 19);
 		Play.Run ("wait 0.02");
 		Assert.Equal (100, GlobalLevelSettings.percent);

@@ -203,6 +203,12 @@ namespace UnityEngine
 		}
 	}
 
+	public enum Space
+	{
+		World,
+		Self
+	}
+
 	public class Transform : Component
 	{
 		Transform parentTransform;
@@ -237,8 +243,8 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse (parentTransform.rotation) * value; }
 		}
 
-		/// <summary>Moves along the object's own axes.</summary>
-		public void Translate (Vector3 translation) { position += rotation * translation; }
+		/// <summary>Moves along the world's axes, or the object's own ones for Space.Self.</summary>
+		public void Translate (Vector3 translation, Space relativeTo = Space.Self) { position += relativeTo == Space.World ? translation : rotation * translation; }
 
 		/// <summary>Turns about the object's own axes.</summary>
 		public void Rotate (Vector3 eulerAngles) { rotation = rotation * Quaternion.Euler (eulerAngles); }
