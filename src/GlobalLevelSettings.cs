@@ -3,7 +3,7 @@
 #pragma warning disable 0219
 #pragma warning disable 0414
 #pragma warning disable 1591
-using System;using System.Collections.Generic;using UnityEngine;using Boo.Lang;using Boo.Lang.Runtime;[Serializable]
+using System;using System.Collections.Generic;using UnityEngine;[Serializable]
 public class GlobalLevelSettings : MonoBehaviour{
 	[NonSerialized]
 	public static  bool running;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
-using Extensions = UnityScript.Lang.Extensions;
 
 [System.Serializable]
 public class Hero2Script : MonoBehaviour {
@@ -251,7 +248,7 @@ public class Hero2Script : MonoBehaviour {
 		if(coll.transform.tag == "Finish") {
 			GlobalLevelSettings.running = false;
 			end = true;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(getStringNumber(GlobalLevelSettings.level), "Level"), getStringMode(GlobalLevelSettings.mode)), 1);
+			PlayerPrefs.SetInt(getStringNumber(GlobalLevelSettings.level) + "Level" + getStringMode(GlobalLevelSettings.mode), 1);
 			StartCoroutine(endScene());
 			// If the view is mirrored when the level ends, a second mirror() call flips it back.
 			// It toggles, so calling it when not mirrored would mirror the exit scene.
@@ -316,7 +313,7 @@ public class Hero2Script : MonoBehaviour {
 			PlayerPrefs.SetInt("ShowAds", 1);
 		}
 		if(coll.transform.tag == "Dangerous" && playGod) {
-			print(RuntimeServices.op_Addition("Saresti morto: ", transform.position));
+			print("Saresti morto: " + transform.position);
 		}
 	}
 	
@@ -347,7 +344,7 @@ public class Hero2Script : MonoBehaviour {
 			end = true;
 			StartCoroutine(endScene());
 		}
-		if(death && testPelletra && GUI.Button(new Rect(Screen.width - Screen.width / 3, 0, Screen.width / 3, Screen.height / 6), RuntimeServices.op_Addition("Invincibilita': ", playGod))) {
+		if(death && testPelletra && GUI.Button(new Rect(Screen.width - Screen.width / 3, 0, Screen.width / 3, Screen.height / 6), "Invincibilita': " + playGod)) {
 			playGod = !playGod;			
 		}
 		// The same transparency value is used by the checkpoint popup and later by fadeGUI for the
@@ -360,7 +357,7 @@ public class Hero2Script : MonoBehaviour {
 		if (confirmExit) {
 			var exit = "Do you really want to quit?";
 			if(GlobalLevelSettings.mode == 1) {
-				exit = RuntimeServices.op_Addition(exit, "");
+				exit += "";
 			}
 			GUI.Label(new Rect(0, Screen.height / 2 - Screen.height / 10, Screen.width, Screen.height / 10), exit);
 			if (GUI.Button(new Rect(Screen.width / 5, Screen.height / 1.7f, Screen.width / 4, Screen.height / 6), "Yes")) {
@@ -421,31 +418,31 @@ public class Hero2Script : MonoBehaviour {
 		if (showStats) { 
 			GUI.color = new Color(1, 1, 1, transparency);
 			string stats = string.Empty;
-			stats = RuntimeServices.op_Addition(stats, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level ", GlobalLevelSettings.level), " Completed!\n\n"));
+			stats += "Level " + GlobalLevelSettings.level + " Completed!\n\n";
 			switch (GlobalLevelSettings.mode)
 			{
 				case 1:
 				{
-					stats = RuntimeServices.op_Addition(stats, "-Normal Mode-");
+					stats += "-Normal Mode-";
 					break;
 				}
 				case 2:
 				{
-					stats = RuntimeServices.op_Addition(stats, "-Perfect Mode-");
+					stats += "-Perfect Mode-";
 					break;
 				}
 				case 3:
 				{
-					stats = RuntimeServices.op_Addition(stats, "-Insane Mode-");
+					stats += "-Insane Mode-";
 					break;
 				}
 				default:
 				{
-					stats = RuntimeServices.op_Addition(stats, "-??????????-");
+					stats += "-??????????-";
 					break;
 				}
 			}
-			stats = RuntimeServices.op_Addition(stats, "\n\nTime:");
+			stats += "\n\nTime:";
 			// This splits the elapsed seconds for display. For example, 3725.4 s gives 1 hour, 2
 			// minutes and 5 seconds, shown as " 1 : 02 : 05". Minutes and seconds get a leading
 			// zero when they have one digit.
@@ -455,25 +452,25 @@ public class Hero2Script : MonoBehaviour {
 			int minutes = (int) (time / 60);
 			time -= (60 * minutes);
 			int seconds = (int) time;
-			string second = string.Empty;
+			string timeSpent = string.Empty;
 			if(hour != 0) {
-				second = RuntimeServices.op_Addition(second, RuntimeServices.op_Addition(RuntimeServices.op_Addition(" ", hour), " : "));
+				timeSpent += " " + hour + " : ";
 			}
-			if(Extensions.get_length(RuntimeServices.op_Addition(minutes, string.Empty)) == 1) {
-				second = RuntimeServices.op_Addition(second, RuntimeServices.op_Addition(RuntimeServices.op_Addition(" 0", minutes), " : "));	
+			if((minutes + string.Empty).Length == 1) {
+				timeSpent += " 0" + minutes + " : ";	
 			} else {
-				second = RuntimeServices.op_Addition(second, RuntimeServices.op_Addition(RuntimeServices.op_Addition(" ", minutes), " : "));
+				timeSpent += " " + minutes + " : ";
 			}
-			if(Extensions.get_length(RuntimeServices.op_Addition(seconds, string.Empty)) == 1) {
-				second = RuntimeServices.op_Addition(second, RuntimeServices.op_Addition("0", seconds));
+			if((seconds + string.Empty).Length == 1) {
+				timeSpent += "0" + seconds;
 			} else {
-				second = RuntimeServices.op_Addition(second, seconds);
+				timeSpent += seconds;
 			}
-			stats = RuntimeServices.op_Addition(stats, RuntimeServices.op_Addition(" ", second));
-			stats = RuntimeServices.op_Addition(stats, "\n\nAttempts: ");
-			stats = RuntimeServices.op_Addition(stats, RuntimeServices.op_Addition(" ", GlobalLevelSettings.death));
-			stats = RuntimeServices.op_Addition(stats, "\n\nJumps: ");
-			stats = RuntimeServices.op_Addition(stats, GlobalLevelSettings.jumps);
+			stats += " " + timeSpent;
+			stats += "\n\nAttempts: ";
+			stats += " " + GlobalLevelSettings.death;
+			stats += "\n\nJumps: ";
+			stats += GlobalLevelSettings.jumps;
 			GUI.skin.box.fontSize = (int)(Screen.width * 0.03f);
 			GUI.Box(new Rect(Screen.width / 3, Screen.height / 8, Screen.width / 3, Screen.height / 1.6f), stats);
 			if (GUI.Button(new Rect(Screen.width / 5, Screen.height - Screen.height / 5, Screen.width / 4, Screen.height / 6), "Restart")) {
@@ -640,7 +637,7 @@ public class Hero2Script : MonoBehaviour {
 		AudioClip[] clips = new AudioClip[] {jumpSound, deathSound, jumperSound, midJumperSound, hourglassSound, mirrorSound, cursorSound};
 		// Names that are not in the list play nothing. Each name matches the clip at the same
 		// index.
-		for (var i = 0; i < Extensions.get_length(sounds); i++) {
+		for (var i = 0; i < sounds.Length; i++) {
 			if (sound == sounds[i]) {
 				AudioSource.PlayClipAtPoint(clips[i], transform.localPosition, 0.3f);
 			}

@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -83,7 +81,7 @@ public class HeroScript : MonoBehaviour
     
     public virtual void OnGUI ()
     {
-        GUILayout.Label(RuntimeServices.op_Addition(RuntimeServices.op_Addition(distance, " Record: "), PlayerPrefs.GetInt("Score")));
+        GUILayout.Label(distance + " Record: " + PlayerPrefs.GetInt("Score"));
         if (GUILayout.Button("Tocca qui se vuoi morire!!!!"))
         {
             // Doubles game speed for every script using Time; it is never reset here.

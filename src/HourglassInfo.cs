@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -139,6 +137,6 @@ public class HourglassInfo : MonoBehaviour
         {
             return;
         }
-        GUILayout.Label(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Occupato: ", busy), " Clessidra: "), transform.name), " Abilitata: "), triggerEnabled), " Opaca: "), opaque), "\n"), operation));
+        GUILayout.Label("Occupato: " + busy + " Clessidra: " + transform.name + " Abilitata: " + triggerEnabled + " Opaca: " + opaque + "\n" + operation);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class WatchingCamera : MonoBehaviour
@@ -56,7 +55,7 @@ public class WatchingCamera : MonoBehaviour
 
     public virtual void move(int moveMode)
     {
-        print(RuntimeServices.op_Addition("Movimento ", moveMode));
+        print("Movimento " + moveMode);
         // Only mode 2 does anything; other values are printed and ignored.
         switch (moveMode)
         {
@@ -73,7 +72,7 @@ public class WatchingCamera : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUILayout.Label(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(moving, " "), timer), "/"), moveTime));
+        GUILayout.Label(moving + " " + timer + "/" + moveTime);
     }
 
     public virtual void Main()
