@@ -131,9 +131,9 @@ public class AchievementManager : MonoBehaviour
 	static public void resetAllAchievements()
 	{
 
-		for (int i = 0; i < 4; ++i)
+		for (int i = 0; i < levelAchievementId.Length; ++i)
 		{
-			for (int j = 0; j < 2; ++j)
+			for (int j = 0; j < levelAchievementId[i].Length; ++j)
 			{
 				Social.ReportProgress (levelAchievementId[i][j], 0f, succesful);
 			}

@@ -182,9 +182,7 @@ public class CurtainCall : MonoBehaviour
 
 		GUI.skin.label.fontSize = (int)(Screen.width * 0.05f);
 
-		// The local copy of alpha is applied to GUI.color, so every label and button drawn below
-		// fades with it.
-		float alpha = this.alpha;
+		// alpha is applied to GUI.color, so every label and button drawn below fades with it.
 		Color textColor = GUI.color;
 		textColor.a = alpha;
 		GUI.color = textColor;

@@ -33,20 +33,11 @@ public class DisappearAnimation : MonoBehaviour
 			// grow quickly until the loop ends.
 			for (float i = 1; i > 0; i -= (speed)*Time.deltaTime)
 			{
-				float x = scaleX / i;
-				Vector3 temp = transform.localScale;
-				temp.x = x;
-				transform.localScale = temp;
-				
-				float y = scaleY / i;
-				temp = transform.localScale;
-				temp.y = y;
-				transform.localScale = temp;
-				
-				float z = scaleZ / i;
-				temp = transform.localScale;
-				temp.z = z;
-				transform.localScale = temp;
+				Vector3 scale = transform.localScale;
+				scale.x = scaleX / i;
+				scale.y = scaleY / i;
+				scale.z = scaleZ / i;
+				transform.localScale = scale;
 				yield return new WaitForSeconds(0.0001f);
 			}
 		}

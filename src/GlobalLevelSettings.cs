@@ -145,7 +145,6 @@ public class GlobalLevelSettings : MonoBehaviour{
 			PlayerPrefs.SetInt((getStringNumber(level) + "LevelJumps"), (jumpsValue + lastJumps));
 			int deathValue = PlayerPrefs.GetInt((getStringNumber(level) + "LevelDeaths"), 0);
 			PlayerPrefs.SetInt((getStringNumber(level) + "LevelDeaths"), (deathValue + lastDeath));
-			int percentValue = PlayerPrefs.GetInt((((getStringNumber(level) + "Level") + getStringMode(mode)) + "Percent"), 0);
 			PlayerPrefs.SetInt((((getStringNumber(level) + "Level") + getStringMode(mode)) + "Percent"), percent);
 			informationAdded = 2;
 			lastTime = 0;

@@ -20,7 +20,7 @@ public class HeroScript : MonoBehaviour
     {
         distance = 0;
         death = false;
-        startPosition = (Vector2)(gameObject.transform.position);
+        startPosition = gameObject.transform.position;
         // Horizontal speed is set once here and restored on each jump; the rigidbody keeps it
         // between jumps.
         gameObject.rigidbody2D.velocity = new Vector2(10, 0);

@@ -12,8 +12,7 @@ public class JumpHero : MonoBehaviour
     
     private Vector3 moveDirection;
     
-    public JumpHero() : 
-            base()
+    public JumpHero()
     {
         this.speed = 6f;
         this.jumpSpeed = 8f;

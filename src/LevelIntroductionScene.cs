@@ -16,8 +16,7 @@ public class LevelIntroductionScene : MonoBehaviour
     
     private float fadeAlpha;
     
-    public LevelIntroductionScene() : 
-            base()
+    public LevelIntroductionScene()
     {
         this.level = 1;
     }
@@ -105,11 +104,11 @@ public class LevelIntroductionScene : MonoBehaviour
         GUI.skin = this.skin;
         GUI.skin = this.skin;
         // Font sizes scale with screen width, e.g. 4% of 1000 px gives 40 px labels.
-        GUI.skin.label.fontSize = ((int)((float)Screen.width * 0.04f));
-        GUI.skin.button.fontSize = ((int)((float)Screen.width * 0.035f));
-        GUI.skin.box.fontSize = ((int)((float)Screen.width * 0.04f));
+        GUI.skin.label.fontSize = ((int)(Screen.width * 0.04f));
+        GUI.skin.button.fontSize = ((int)(Screen.width * 0.035f));
+        GUI.skin.box.fontSize = ((int)(Screen.width * 0.04f));
         GUI.color = new Color(1, 1, 1, this.transparency);
-        GUI.Label(new Rect(0f, (float)(Screen.height / 2 - Screen.height / 10), (float)Screen.width, (float)(Screen.height / 10)), ("Level " + this.level));
+        GUI.Label(new Rect(0f, Screen.height / 2 - Screen.height / 10, Screen.width, Screen.height / 10), ("Level " + this.level));
         string msg = null;
         // Modes 1 to 3 have names; any other value shows the placeholder text.
         switch (GlobalLevelSettings.mode)
@@ -130,10 +129,10 @@ public class LevelIntroductionScene : MonoBehaviour
                 msg = "-??????????-";
                 break;
         }
-        GUI.Label(new Rect(0f, (float)(Screen.height / 2 + Screen.height / 10), (float)Screen.width, (float)(Screen.height / 10)), msg);
+        GUI.Label(new Rect(0f, Screen.height / 2 + Screen.height / 10, Screen.width, Screen.height / 10), msg);
         // The black overlay is drawn last so it covers both labels.
         GUI.color = new Color(0, 0, 0, this.fadeAlpha);
-        GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), black);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), black);
     }
     
     public virtual void Main()

@@ -16,7 +16,7 @@ public class LevelSelect : MonoBehaviour
     {
         // The 500x500 group starts 50 px left and above screen centre, so buttons sit just off
         // centre.
-        GUI.BeginGroup(new Rect((float)(Screen.width / 2 - 50), (float)(Screen.height / 2 - 50), 500f, 500f));
+        GUI.BeginGroup(new Rect(Screen.width / 2 - 50, Screen.height / 2 - 50, 500f, 500f));
         if (GUI.Button(new Rect(10f, 0f, 80f, 30f), "Livello 1"))
         {
             Application.LoadLevel("Tower Scene4");

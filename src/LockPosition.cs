@@ -40,15 +40,15 @@ public class LockPosition : MonoBehaviour
         // Each locked axis is rewritten every frame, undoing any movement along it.
         if (lockX)
         {
-            transform.position = new Vector3(((float)(lockedX)), transform.position.y, transform.position.z);
+            transform.position = new Vector3(lockedX, transform.position.y, transform.position.z);
         }
         if (lockY)
         {
-            transform.position = new Vector3(transform.position.x, ((float)(lockedY)), transform.position.z);
+            transform.position = new Vector3(transform.position.x, lockedY, transform.position.z);
         }
         if (lockZ)
         {
-            transform.position = new Vector3(transform.position.x, transform.position.y, ((float)(lockedZ)));
+            transform.position = new Vector3(transform.position.x, transform.position.y, lockedZ);
         }
     }
 }

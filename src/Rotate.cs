@@ -6,8 +6,7 @@ public class Rotate : MonoBehaviour
 {
     public float rotateSpeed;
     
-    public Rotate() : 
-            base()
+    public Rotate()
     {
         rotateSpeed = 10;
     }

@@ -22,8 +22,7 @@ public class SmoothLookAt : MonoBehaviour
     
     bool busy;
     
-    public SmoothLookAt() : 
-            base()
+    public SmoothLookAt()
     {
         damping = 6;
         smooth = true;
@@ -59,10 +58,9 @@ public class SmoothLookAt : MonoBehaviour
             return;
         }
         // Camera stays 3 units above the target while below the limit.
-        float y = target.transform.position.y + 3;
-        Vector3 t = transform.position;
-        t.y = y;
-        transform.position = t;
+        Vector3 position = transform.position;
+        position.y = target.transform.position.y + 3;
+        transform.position = position;
     }
     
     public virtual void setFollowing(bool follow)

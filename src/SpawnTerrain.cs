@@ -13,23 +13,22 @@ public class SpawnTerrain : MonoBehaviour
         // 500 copies of "Cube" 10 units apart form the floor; the original stays in place as well.
         for (int i = 0; i < 500; i++)
         {
-            Instantiate(cube, (cube.transform.localPosition + new Vector3((i * 10), 0, 0)), Quaternion.identity);
+            Instantiate(cube, (cube.transform.localPosition + new Vector3((i * step), 0, 0)), Quaternion.identity);
         }
         GameObject cube1 = GameObject.Find("Cube1");
         for (int i = 0; i < 500; i++)
         {
-            int temp;
+            int j;
             if (i == 0)
             {
                 // The first segment is always at ground level.
-                temp = 0;
+                j = 0;
             }
             else
             {
                 // Range with int arguments excludes the maximum, so 3 gives 0, 1 or 2.
-                temp = UnityEngine.Random.Range(0, 3);
+                j = UnityEngine.Random.Range(0, 3);
             }
-            int j = temp;
             if (j == 0)
             {
                 Instantiate(cube1, (cube1.transform.localPosition + new Vector3((i * step), 0, 0)), Quaternion.identity);

@@ -387,9 +387,8 @@ public class TitleScene : MonoBehaviour
 			if (menu == 1)
 			{
 				GUILayout.Label("Completation: " + completationPercent + "%");
-				float levelAlpha = transparent;
 				Color levelColor = GUI.color;
-				levelColor.a = levelAlpha;
+				levelColor.a = transparent;
 				GUI.color = levelColor;
 				if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 6, Screen.height / 10, Screen.width / 3, Screen.width / 12), "Level " + (selectedLevel + movingLevel)) && !busy)
 				{
@@ -433,9 +432,8 @@ public class TitleScene : MonoBehaviour
 			if (menu == 2)
 			{
 				GUILayout.Label("Completation: " + completationPercent + "%");
-				float statsAlpha = transparent;
 				Color statsColor = GUI.color;
-				statsColor.a = statsAlpha;
+				statsColor.a = transparent;
 				GUI.color = statsColor;
 				if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 6, Screen.height / 10, Screen.width / 3, Screen.width / 12), "Level " + (selectedLevel + movingLevel)) && !busy)
 				{
@@ -546,7 +544,6 @@ public class TitleScene : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator fadeOutMusic(float speed)
 	{
-		float startTime = Time.time;
 		float i = 1;
 		while (i > 0)
 		{

@@ -36,13 +36,10 @@ public class WatchingCamera : MonoBehaviour
 
             // The step is in world space, so it rises straight up whatever LookAt's tilt; pinning x
             // and z to 0 keeps it on the vertical world axis, the tower's.
-            Vector3 position1 = transform.position;
-            position1.x = 0;
-            transform.position = position1;
-
-            Vector3 position2 = transform.position;
-            position2.z = 0;
-            transform.position = position2;
+            Vector3 position = transform.position;
+            position.x = 0;
+            position.z = 0;
+            transform.position = position;
 
             timer += Time.deltaTime;
             if (timer >= moveTime)
