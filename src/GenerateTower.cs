@@ -5,7 +5,7 @@ public class GenerateTower : MonoBehaviour
 {
 	private int currentHeight;
 	private int currentRotation;
-	private GameObject fixed1;
+	private GameObject flat;
 	private GameObject up;
 	private GameObject wall;
 	
@@ -17,7 +17,7 @@ public class GenerateTower : MonoBehaviour
 	{
 		this.currentHeight = 20;
 		this.currentRotation = 180;
-		this.fixed1 = GameObject.Find("PathPrefab1");
+		this.flat = GameObject.Find("PathPrefab1");
 		this.up = GameObject.Find("PathPrefab2");
 		this.wall = GameObject.Find("Tower prefab4");
 		
@@ -41,7 +41,7 @@ public class GenerateTower : MonoBehaviour
 				// Keeps the rotation within 0-270.
 				if (this.currentRotation == 360)
 					this.currentRotation = 0;
-				Instantiate(this.fixed1, new Vector3(0, this.currentHeight, 0), Quaternion.Euler(270, this.currentRotation + 180, 0));
+				Instantiate(this.flat, new Vector3(0, this.currentHeight, 0), Quaternion.Euler(270, this.currentRotation + 180, 0));
 			}
 			// One to four rising pieces per step, each 4 units above the one before.
 			for (int q = Random.Range(1, 5); q > 0; q--)

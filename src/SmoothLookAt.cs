@@ -86,9 +86,9 @@ public class SmoothLookAt : MonoBehaviour
         following = true;
     }
     
-    public virtual void setLooking(bool i)
+    public virtual void setLooking(bool look)
     {
-        looking = i;
+        looking = look;
     }
     
     public virtual void OnPreCull()
